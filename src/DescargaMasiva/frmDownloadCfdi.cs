@@ -86,7 +86,7 @@ namespace DescargaMasiva
             try
             {
 
-                string uri = string.Format("https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/Autenticacion/Autenticacion.svc", this.cmbAccount.Text.Trim().ToUpper(), this.txtPassword.Text.Trim(), this.txtCaptcha.Text.Trim()); 
+                string uri = string.Format("https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/Autenticacion/Autenticacion.svc?Ecom_User_ID={0}&Ecom_Password={1}&jcaptcha={2}", this.cmbAccount.Text.Trim().ToUpper(), this.txtPassword.Text.Trim(), this.txtCaptcha.Text.Trim()); 
                 this.webBrowser1.Document.GetElementById("jcaptcha").SetAttribute("value", this.txtCaptcha.Text);
                 Uri address = new Uri(uri);
                 this.Message(string.Format("Iniciando sesión del usuario {0}.", this.cmbAccount.Text.Trim().ToUpper()));

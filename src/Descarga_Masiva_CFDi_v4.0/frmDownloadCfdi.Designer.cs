@@ -156,6 +156,7 @@ namespace DescargaMasiva
             this.btnBrowse.TabIndex = 15;
             this.btnBrowse.Text = "...";
             this.btnBrowse.UseVisualStyleBackColor = true;
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
             // lblDownloadPath
             // 

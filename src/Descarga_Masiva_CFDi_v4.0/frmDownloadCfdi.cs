@@ -671,6 +671,13 @@ namespace DescargaMasiva
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
+            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+            folderBrowserDialog.Description = "Seleccione el directorio donde se descargaran las XML del SAT.";
+            folderBrowserDialog.ShowNewFolderButton = true;
+            if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+            {
+                lblDownloadPath.Text = folderBrowserDialog.SelectedPath + @"\";
+            }
         }
 
         #endregion
