@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace FormTests
+{
+    // Runs every public static method of the test classes on this (UI) thread, one at a time.
+    static class Runner
+    {
+        [STAThread]
+        static int Main(string[] args)
+        {
+            int passed = 0, failed = 0;
+            var tests = typeof(Runner).Assembly.GetTypes().Where(t => t.Name.EndsWith("Tests"))
+                .SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Static))
+                .Where(m => args.Length == 0 || args.Any(a => m.Name.Contains(a)));
+            foreach (MethodInfo test in tests)
+            {
+                try
+                {
+                    test.Invoke(null, null);
+                    passed++;
+                    Console.WriteLine("PASS " + test.DeclaringType.Name + "." + test.Name);
+                }
+                catch (TargetInvocationException e)
+                {
+                    failed++;
+                    Console.WriteLine("FAIL " + test.DeclaringType.Name + "." + test.Name + ": " + e.InnerException);
+                }
+            }
+            Console.WriteLine("{0} passed, {1} failed", passed, failed);
+            return failed == 0 ? 0 : 1;
+        }
+    }
+
+    // What the tests share: the form's controls by name, pumping the UI, checking the files written.
+    static class Ui
+    {
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        public static void PumpUntil(Func<bool> done, int seconds, string what)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("Timed out waiting for " + what);
+                }
+                Application.DoEvents();
+                Thread.Sleep(1);
+            }
+        }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "cfdi-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder + "/";
+        }
+
+        // Presses DESCARGAR and pumps until the log shows the end of the process or stops on a message.
+        public static string Download(Form form, int seconds)
+        {
+            TextBox log = Find<TextBox>(form, "txtLog");
+            Find<Button>(form, "btnDownload").PerformClick();
+            PumpUntil(() => log.Text.Contains("Proceso terminado.") || log.Text.Contains("Clave CIEC incorrecta") || log.Text.Contains("Debe de proporcionar"), seconds, "the download to end");
+            return log.Text;
+        }
+
+        // The relative paths of the XML files under folder, each checked to hold the UUID its name ends with.
+        public static string[] Files(string folder)
+        {
+            if (!Directory.Exists(folder))
+            {
+                return new string[0];
+            }
+            return Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories).Select(file =>
+            {
+                string uuid = Path.GetFileNameWithoutExtension(file).Split('_')[2];
+                Assert(File.ReadAllText(file).Contains("UUID=\"" + uuid + "\""), file + " holds its UUID");
+                return file.Substring(folder.Length).Replace('\\', '/');
+            }).OrderBy(f => f, StringComparer.Ordinal).ToArray();
+        }
+
+        public static void Assert(bool condition, string what)
+        {
+            if (!condition)
+            {
+                throw new Exception("Expected: " + what);
+            }
+        }
+
+        public static void AssertFiles(string folder, params string[] expected)
+        {
+            string[] actual = Files(folder);
+            Assert(actual.SequenceEqual(expected.OrderBy(f => f, StringComparer.Ordinal)),
+                "files\n  " + string.Join("\n  ", expected) + "\nbut were\n  " + string.Join("\n  ", actual));
+        }
+    }
+}
