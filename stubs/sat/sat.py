@@ -28,8 +28,10 @@ def page(title, body, head=""):
     return ("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>%s</title>%s</head><body>%s</body></html>"
             % (html.escape(title), head, body))
 
+# Moves the browser on a second after this page has completed, so the forms have handled it first.
 def moving_on(url):
-    return page("SAT", "<p>Redirigiendo...</p>", '<meta http-equiv="refresh" content="0;url=%s">' % html.escape(url))
+    return page("SAT", "<p>Redirigiendo...</p>", "<script>window.addEventListener('load', function () {"
+                " setTimeout(function () { location.href = %s; }, 1000); });</script>" % json.dumps(url))
 
 # Script shared by both Consulta pages: the radio enables the filters, the search button fetches
 # the results into the page with the progress div shown meanwhile (as the portal's UpdatePanel).
@@ -66,7 +68,7 @@ function openCalendar(inputId) {
     rows += '<td class="' + (d == day ? 'dpDayHighlightTD' : 'dpTD') + '" onclick="pickDay(' + d + ',' + (month + 1) + ',' + year + ')">' + d + '</td>';
   }
   var picker = document.getElementById('datepicker');
-  picker.innerHTML = '<div class="dpTitle">' + (month + 1) + '/' + year + '</div><div class="dpGrid">' + rows + '</tr></div>';
+  picker.innerHTML = '<div class="dpTitle">' + (month + 1) + '/' + year + '</div><table class="dpGrid">' + rows + '</tr></table>';
   picker.style.visibility = 'visible';
 }
 function pickDay(d, m, y) {

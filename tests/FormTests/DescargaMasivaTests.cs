@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DescargaMasiva;
 using static FormTests.Ui;
@@ -8,6 +10,7 @@ namespace FormTests
     public static class DescargaMasivaTests
     {
         const string Rfc = "XYZ010101AB1";
+        const string Ciec = "ClaveXYZ1";
 
         static DownloadCFDI Open(string folder, string ciec)
         {
@@ -26,13 +29,8 @@ namespace FormTests
         public static void ReceivedByMonthSavesEachCfdiOfTheMonthsByDateAndByEmisor()
         {
             string folder = NewFolder();
-            using (DownloadCFDI form = Open(folder, "ClaveXYZ1"))
-            {
-                Find<ComboBox>(form, "MesIni_txt").SelectedItem = "3";
-                Find<ComboBox>(form, "MesFin_txt").SelectedItem = "4";
-                string log = Download(form, 600);
-                Assert(log.Contains("Autentificado correctamente"), "the log to show the login: " + log);
-            }
+            string log = Run(Open(folder, Ciec), true, Monthly(3, 4));
+            Assert(log.Contains("Usuario XYZ010101AB1 Autentificado correctamente."), "the log to show the login: " + log);
             AssertFiles(folder,
                 Rfc + "/Received/2025/03/10/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0001-4000-8000-000000000001.xml",
                 Rfc + "/Received/2025/03/11/BBB020202BB2_XYZ010101AB1_6A1B2C3D-0002-4000-8000-000000000002.xml",
@@ -40,6 +38,89 @@ namespace FormTests
                 Rfc + "/Received/AAA010101AAA/2025/03/10/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0001-4000-8000-000000000001.xml",
                 Rfc + "/Received/BBB020202BB2/2025/03/11/BBB020202BB2_XYZ010101AB1_6A1B2C3D-0002-4000-8000-000000000002.xml",
                 Rfc + "/Received/AAA010101AAA/2025/04/05/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0003-4000-8000-000000000003.xml");
+        }
+
+        public static void ReceivedByDaySavesOnlyThoseDays()
+        {
+            string folder = NewFolder();
+            Run(Open(folder, Ciec), true, Daily(3, 10, 11));
+            AssertFiles(folder,
+                Rfc + "/Received/2025/03/10/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0001-4000-8000-000000000001.xml",
+                Rfc + "/Received/2025/03/11/BBB020202BB2_XYZ010101AB1_6A1B2C3D-0002-4000-8000-000000000002.xml",
+                Rfc + "/Received/AAA010101AAA/2025/03/10/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0001-4000-8000-000000000001.xml",
+                Rfc + "/Received/BBB020202BB2/2025/03/11/BBB020202BB2_XYZ010101AB1_6A1B2C3D-0002-4000-8000-000000000002.xml");
+        }
+
+        public static void SentByMonthSavesUnderSended()
+        {
+            string folder = NewFolder();
+            Run(Open(folder, Ciec), false, Monthly(3, 3));
+            AssertFiles(folder,
+                Rfc + "/Sended/2025/03/10/XYZ010101AB1_AAA010101AAA_6A1B2C3D-0005-4000-8000-000000000005.xml",
+                Rfc + "/Sended/2025/03/12/XYZ010101AB1_CCC030303CC3_6A1B2C3D-0006-4000-8000-000000000006.xml");
+        }
+
+        // Only the start date is set for each day: the portal's final date stays today.
+        public static void SentByDaySearchesFromThatDayToToday()
+        {
+            string folder = NewFolder();
+            Run(Open(folder, Ciec), false, Daily(3, 12, 12));
+            AssertFiles(folder,
+                Rfc + "/Sended/2025/03/12/XYZ010101AB1_CCC030303CC3_6A1B2C3D-0006-4000-8000-000000000006.xml",
+                Rfc + "/Sended/2025/04/02/XYZ010101AB1_CCC030303CC3_6A1B2C3D-0007-4000-8000-000000000007.xml");
+        }
+
+        public static void EmptyCiecAsksForItAndDownloadsNothing()
+        {
+            string folder = NewFolder();
+            string log = Run(Open(folder, ""), true, Monthly(3, 4));
+            Assert(log.Contains("Debe de proporcionar la contraseña CIEC."), "the CIEC to be asked for: " + log);
+            AssertFiles(folder);
+        }
+
+        public static void WrongCiecIsReported()
+        {
+            string folder = NewFolder();
+            string log = Run(Open(folder, "incorrecta"), true, Monthly(3, 4));
+            Assert(log.Contains("Clave CIEC incorrecta, favor de verificar RFC y Clave."), "the wrong CIEC to be reported: " + log);
+            AssertFiles(folder);
+        }
+
+        public static void SecondDownloadKeepsTheFiles()
+        {
+            string folder = NewFolder();
+            using (DownloadCFDI form = Open(folder, Ciec))
+            {
+                Daily(4, 5, 5)(form);
+                Download(form, 900);
+                string[] files = Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories);
+                var written = files.Select(File.GetLastWriteTimeUtc).ToArray();
+                Find<TextBox>(form, "txtLog").Clear();
+                string log = Download(form, 900);
+                Assert(files.Length == 2 && files.All(f => log.Contains("El archivo " + f + " ya existe.")), "each file to exist already: " + log);
+                Assert(files.Select(File.GetLastWriteTimeUtc).SequenceEqual(written), "the files to be kept");
+            }
+        }
+
+        public static void BrowseSetsTheDownloadPath()
+        {
+            using (var form = new DownloadCFDI())
+            {
+                form.Show();
+                string chosen = Browse(form);
+                Assert(Find<Label>(form, "lblDownloadPath").Text == chosen + "\\", "the chosen folder as the download path");
+            }
+        }
+
+        public static void CleanEmptiesTheFieldsAndCloseClosesTheForm()
+        {
+            DownloadCFDI form = Open(NewFolder(), "");
+            Download(form, 30);
+            Find<Button>(form, "btnClean").PerformClick();
+            string[] fields = { "cmbAccount", "txtPassword", "txtCaptcha", "cmbYear", "lblDownloadPath", "MesIni_txt", "MesFin_txt", "lblStatus", "txtLog" };
+            Assert(fields.All(name => Find<Control>(form, name).Text == ""), "every field to be empty");
+            Find<Button>(form, "btnClose").PerformClick();
+            Assert(form.IsDisposed, "the form to be closed");
         }
     }
 }

@@ -16,7 +16,7 @@ namespace FormTests
             int passed = 0, failed = 0;
             var tests = typeof(Runner).Assembly.GetTypes().Where(t => t.Name.EndsWith("Tests"))
                 .SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Static))
-                .Where(m => args.Length == 0 || args.Any(a => m.Name.Contains(a)));
+                .Where(m => args.Length == 0 || args.Any(a => (m.DeclaringType.Name + "." + m.Name).Contains(a)));
             foreach (MethodInfo test in tests)
             {
                 try
@@ -65,12 +65,76 @@ namespace FormTests
             return folder + "/";
         }
 
+        // Chooses Recibidos or Emitidos and a period, downloads, closes the form and returns its log.
+        public static string Run(Form form, bool received, Action<Form> period, int seconds = 900)
+        {
+            using (form)
+            {
+                Find<RadioButton>(form, received ? "rbtReceived" : "rbtSended").Checked = true;
+                period(form);
+                return Download(form, seconds);
+            }
+        }
+
+        public static Action<Form> Monthly(int first, int last)
+        {
+            return form =>
+            {
+                Find<RadioButton>(form, "rbtMonth").Checked = true;
+                Find<ComboBox>(form, "MesIni_txt").SelectedItem = first.ToString();
+                Find<ComboBox>(form, "MesFin_txt").SelectedItem = last.ToString();
+            };
+        }
+
+        public static Action<Form> Daily(int month, int first, int last)
+        {
+            return form =>
+            {
+                Find<RadioButton>(form, "rbtDay").Checked = true;
+                Find<ComboBox>(form, "mes_txt").SelectedItem = month.ToString();
+                Find<ComboBox>(form, "DiaIni_txt").SelectedItem = first.ToString();
+                Find<ComboBox>(form, "DiaFin_txt").SelectedItem = last.ToString();
+            };
+        }
+
+        // Presses "..." and, in the folder dialog, picks a new folder on the desktop and presses OK.
+        public static string Browse(Form form)
+        {
+            string chosen = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "cfdi-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(chosen);
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Browse For Folder");
+                TreeView tree = dialog == null ? null : dialog.Controls.OfType<TreeView>().Single();
+                TreeNode node = tree == null ? null : tree.Nodes[0].Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == Path.GetFileName(chosen));
+                if (node != null)
+                {
+                    timer.Stop();
+                    tree.SelectedNode = node;
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                }
+            };
+            timer.Start();
+            Find<Button>(form, "btnBrowse").PerformClick();
+            timer.Dispose();
+            Directory.Delete(chosen);
+            return chosen;
+        }
+
         // Presses DESCARGAR and pumps until the log shows the end of the process or stops on a message.
         public static string Download(Form form, int seconds)
         {
             TextBox log = Find<TextBox>(form, "txtLog");
             Find<Button>(form, "btnDownload").PerformClick();
-            PumpUntil(() => log.Text.Contains("Proceso terminado.") || log.Text.Contains("Clave CIEC incorrecta") || log.Text.Contains("Debe de proporcionar"), seconds, "the download to end");
+            try
+            {
+                PumpUntil(() => log.Text.Contains("Proceso terminado.") || log.Text.Contains("Clave CIEC incorrecta") || log.Text.Contains("Debe de proporcionar"), seconds, "the download to end");
+            }
+            catch (TimeoutException e)
+            {
+                throw new TimeoutException(e.Message + "; log:\n" + log.Text);
+            }
             return log.Text;
         }
 
