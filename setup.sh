@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 need=""
-for p in mono-complete xvfb xauth chromium gcc openssl ca-certificates-mono; do
+for p in mono-complete xvfb xauth chromium gcc openssl ca-certificates-mono curl; do
   dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then

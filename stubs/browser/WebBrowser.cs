@@ -28,7 +28,7 @@ namespace Mono.WebKit
 
         public bool Load(IntPtr handle, int width, int height)
         {
-            ui = SynchronizationContext.Current ?? new SynchronizationContext();
+            ui = SynchronizationContext.Current;
             tab = Chromium.OpenTab();
             tab.Event += OnEvent;
             tab.Call("Page.enable");

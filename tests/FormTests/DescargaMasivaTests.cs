@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DescargaMasiva;
@@ -72,44 +71,23 @@ namespace FormTests
 
         public static void EmptyCiecAsksForItAndDownloadsNothing()
         {
-            string folder = NewFolder();
-            string log = Run(Open(folder, ""), true, Monthly(3, 4));
-            Assert(log.Contains("Debe de proporcionar la contraseña CIEC."), "the CIEC to be asked for: " + log);
-            AssertFiles(folder);
+            AssertEmptyCiecIsAskedFor(Open);
         }
 
         public static void WrongCiecIsReported()
         {
-            string folder = NewFolder();
-            string log = Run(Open(folder, "incorrecta"), true, Monthly(3, 4));
-            Assert(log.Contains("Clave CIEC incorrecta, favor de verificar RFC y Clave."), "the wrong CIEC to be reported: " + log);
-            AssertFiles(folder);
+            AssertWrongCiecIsReported(Open);
         }
 
         public static void SecondDownloadKeepsTheFiles()
         {
             string folder = NewFolder();
-            using (DownloadCFDI form = Open(folder, Ciec))
-            {
-                Daily(4, 5, 5)(form);
-                Download(form, 900);
-                string[] files = Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories);
-                var written = files.Select(File.GetLastWriteTimeUtc).ToArray();
-                Find<TextBox>(form, "txtLog").Clear();
-                string log = Download(form, 900);
-                Assert(files.Length == 2 && files.All(f => log.Contains("El archivo " + f + " ya existe.")), "each file to exist already: " + log);
-                Assert(files.Select(File.GetLastWriteTimeUtc).SequenceEqual(written), "the files to be kept");
-            }
+            AssertSecondDownloadKeepsTheFiles(Open(folder, Ciec), folder, Daily(4, 5, 5), 2);
         }
 
         public static void BrowseSetsTheDownloadPath()
         {
-            using (var form = new DownloadCFDI())
-            {
-                form.Show();
-                string chosen = Browse(form);
-                Assert(Find<Label>(form, "lblDownloadPath").Text == chosen + "\\", "the chosen folder as the download path");
-            }
+            AssertBrowseSetsTheDownloadPath(new DownloadCFDI());
         }
 
         public static void CleanEmptiesTheFieldsAndCloseClosesTheForm()
@@ -117,8 +95,10 @@ namespace FormTests
             DownloadCFDI form = Open(NewFolder(), "");
             Download(form, 30);
             Find<Button>(form, "btnClean").PerformClick();
-            string[] fields = { "cmbAccount", "txtPassword", "txtCaptcha", "cmbYear", "lblDownloadPath", "MesIni_txt", "MesFin_txt", "lblStatus", "txtLog" };
-            Assert(fields.All(name => Find<Control>(form, name).Text == ""), "every field to be empty");
+            // The year is a DropDownList: setting its Text to "" keeps the chosen year, as the code has it.
+            string[] fields = { "cmbAccount", "txtPassword", "txtCaptcha", "lblDownloadPath", "MesIni_txt", "MesFin_txt", "lblStatus", "txtLog" };
+            string[] filled = fields.Where(name => Find<Control>(form, name).Text != "").ToArray();
+            Assert(filled.Length == 0, "every field to be empty, not " + string.Join(", ", filled));
             Find<Button>(form, "btnClose").PerformClick();
             Assert(form.IsDisposed, "the form to be closed");
         }

@@ -1,5 +1,3 @@
-using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using DescargaMasiva;
 using static FormTests.Ui;
@@ -67,44 +65,23 @@ namespace FormTests
 
         public static void EmptyCiecAsksForItAndDownloadsNothing()
         {
-            string folder = NewFolder();
-            string log = Run(Open(folder, " "), true, Monthly(3, 4));
-            Assert(log.Contains("Debe de proporcionar la contraseña CIEC."), "the CIEC to be asked for: " + log);
-            AssertFiles(folder);
+            AssertEmptyCiecIsAskedFor(Open);
         }
 
         public static void WrongCiecIsReported()
         {
-            string folder = NewFolder();
-            string log = Run(Open(folder, "incorrecta"), false, Monthly(3, 4));
-            Assert(log.Contains("Clave CIEC incorrecta, favor de verificar RFC y Clave."), "the wrong CIEC to be reported: " + log);
-            AssertFiles(folder);
+            AssertWrongCiecIsReported(Open);
         }
 
         public static void SecondDownloadKeepsTheFiles()
         {
             string folder = NewFolder();
-            using (frmDownloadCfdi form = Open(folder, Ciec))
-            {
-                Monthly(3, 3)(form);
-                Download(form, 120);
-                string[] files = Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories);
-                var written = files.Select(File.GetLastWriteTimeUtc).ToArray();
-                Find<TextBox>(form, "txtLog").Clear();
-                string log = Download(form, 120);
-                Assert(files.Length == 4 && files.All(f => log.Contains("El archivo " + f + " ya existe.")), "each file to exist already: " + log);
-                Assert(files.Select(File.GetLastWriteTimeUtc).SequenceEqual(written), "the files to be kept");
-            }
+            AssertSecondDownloadKeepsTheFiles(Open(folder, Ciec), folder, Monthly(3, 3), 4);
         }
 
         public static void BrowseSetsTheDownloadPath()
         {
-            using (var form = new frmDownloadCfdi())
-            {
-                form.Show();
-                string chosen = Browse(form);
-                Assert(Find<Label>(form, "lblDownloadPath").Text == chosen + "\\", "the chosen folder as the download path");
-            }
+            AssertBrowseSetsTheDownloadPath(new frmDownloadCfdi());
         }
     }
 }

@@ -97,6 +97,48 @@ namespace FormTests
             };
         }
 
+        // Jobs that both forms do alike; open(folder, ciec) gives the form ready to download.
+        public static void AssertEmptyCiecIsAskedFor(Func<string, string, Form> open)
+        {
+            string folder = NewFolder();
+            string log = Run(open(folder, " "), true, Monthly(3, 4));
+            Assert(log.Contains("Debe de proporcionar la contraseña CIEC."), "the CIEC to be asked for: " + log);
+            AssertFiles(folder);
+        }
+
+        public static void AssertWrongCiecIsReported(Func<string, string, Form> open)
+        {
+            string folder = NewFolder();
+            string log = Run(open(folder, "incorrecta"), false, Monthly(3, 4));
+            Assert(log.Contains("Clave CIEC incorrecta, favor de verificar RFC y Clave."), "the wrong CIEC to be reported: " + log);
+            AssertFiles(folder);
+        }
+
+        public static void AssertSecondDownloadKeepsTheFiles(Form form, string folder, Action<Form> period, int count)
+        {
+            using (form)
+            {
+                period(form);
+                Download(form, 900);
+                string[] files = Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories);
+                var written = files.Select(File.GetLastWriteTimeUtc).ToArray();
+                Find<TextBox>(form, "txtLog").Clear();
+                string log = Download(form, 900);
+                Assert(files.Length == count && files.All(f => log.Contains("El archivo " + f + " ya existe.")), "each file to exist already: " + log);
+                Assert(files.Select(File.GetLastWriteTimeUtc).SequenceEqual(written), "the files to be kept");
+            }
+        }
+
+        public static void AssertBrowseSetsTheDownloadPath(Form form)
+        {
+            using (form)
+            {
+                form.Show();
+                string chosen = Browse(form);
+                Assert(Find<Label>(form, "lblDownloadPath").Text == chosen + "\\", "the chosen folder as the download path");
+            }
+        }
+
         // Presses "..." and, in the folder dialog, picks a new folder on the desktop and presses OK.
         public static string Browse(Form form)
         {
