@@ -18,7 +18,7 @@ namespace Mono.WebKit
         static string userDataDir;
         static int port;
         static int tabs;
-        internal static readonly JavaScriptSerializer Json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+        internal static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
 
         // Opens a new tab, starting Chromium on the first one; tabs share its cookies.
         public static Tab OpenTab()
@@ -52,7 +52,7 @@ namespace Mono.WebKit
         static void Start()
         {
             userDataDir = Path.Combine(Path.GetTempPath(), "mono-webkit-" + Guid.NewGuid().ToString("N"));
-            var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("CHROMIUM") ?? "chromium",
+            var info = new ProcessStartInfo("chromium",
                 "--headless --no-sandbox --disable-gpu --no-first-run --disable-background-networking" +
                 " --disable-component-update --disable-sync --ignore-certificate-errors --remote-debugging-port=0" +
                 " --user-data-dir=" + userDataDir + " about:blank");
