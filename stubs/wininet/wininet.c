@@ -8,8 +8,6 @@
 #include <stdlib.h>
 #include <string.h>
 
-#define ERROR_INSUFFICIENT_BUFFER 122
-#define ERROR_NO_MORE_ITEMS 259
 
 static int domain_matches(const char *host, const char *domain)
 {
