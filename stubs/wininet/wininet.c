@@ -8,7 +8,6 @@
 #include <stdlib.h>
 #include <string.h>
 
-
 static int domain_matches(const char *host, const char *domain)
 {
     size_t hl = strlen(host), dl;
