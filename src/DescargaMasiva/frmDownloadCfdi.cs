@@ -58,6 +58,14 @@ namespace DescargaMasiva
                     return;
                 }
 
+                // Verificar los meses de la descarga mensual.
+                if (!this.rbtDay.Checked && (this.MesIni_txt.SelectedItem == null || this.MesFin_txt.SelectedItem == null))
+                {
+                    this.MesIni_txt.Focus();
+                    this.Message("Debe de seleccionar el mes inicial y final.");
+                    return;
+                }
+
                 // Autenticarse en SAT.
                 if (this.txtPassword.Text.Trim() != "")
                 {
@@ -86,7 +94,7 @@ namespace DescargaMasiva
             try
             {
 
-                string uri = string.Format("https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/Autenticacion/Autenticacion.svc?Ecom_User_ID={0}&Ecom_Password={1}&jcaptcha={2}", this.cmbAccount.Text.Trim().ToUpper(), this.txtPassword.Text.Trim(), this.txtCaptcha.Text.Trim()); 
+                string uri = string.Format("https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/Autenticacion/Autenticacion.svc?Ecom_User_ID={0}&Ecom_Password={1}&jcaptcha={2}", Uri.EscapeDataString(this.cmbAccount.Text.Trim().ToUpper()), Uri.EscapeDataString(this.txtPassword.Text.Trim()), Uri.EscapeDataString(this.txtCaptcha.Text.Trim()));
                 this.webBrowser1.Document.GetElementById("jcaptcha").SetAttribute("value", this.txtCaptcha.Text);
                 Uri address = new Uri(uri);
                 this.Message(string.Format("Iniciando sesión del usuario {0}.", this.cmbAccount.Text.Trim().ToUpper()));
@@ -421,14 +429,11 @@ namespace DescargaMasiva
                     {
                         Application.DoEvents();
                         HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if (bt != null)
+                        if ((bt == null || bt.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
                         {
-                            if (bt.Style == "display: none;" && iterations > 100000)
-                            {
-                                break;
-                            }
-                            iterations++;
+                            break;
                         }
+                        iterations++;
                     }
 
                     this.ProcessResult();
@@ -494,14 +499,11 @@ namespace DescargaMasiva
                     {
                         Application.DoEvents();
                         HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if (bt != null)
+                        if ((bt == null || bt.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
                         {
-                            if (bt.Style == "display: none;" && iterations > 100000)
-                            {
-                                break;
-                            }
-                            iterations++;
+                            break;
                         }
+                        iterations++;
                     }
 
                     if (this._wbSat.Document.GetElementById("ctl00_MainContent_PnlLimiteRegistros") != null)
@@ -571,7 +573,7 @@ namespace DescargaMasiva
 
                         Application.DoEvents();
                         h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Contains("visibility: visible"))
+                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
                         {
                             break;
                         }
@@ -589,7 +591,52 @@ namespace DescargaMasiva
 
                         Application.DoEvents();
                         h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Contains("visibility: visible") == false)
+                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
+                        {
+                            break;
+                        }
+
+                    }
+
+                    /*
+                     * Fecha Final
+                     * */
+                    HtmlElement CalendarShowFF = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaFinal2_Calendario_text");
+                    if (CalendarShowFF != null)
+                    {
+                        CalendarShowFF.SetAttribute("value", d.ToString("dd/MM/yyyy"));
+                    }
+
+                    HtmlElement CalendarFF = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaFinal2_BtnFecha2");
+                    if (CalendarFF != null)
+                    {
+                        CalendarFF.InvokeMember("click");
+                    }
+
+                    while (true)
+                    {
+
+                        Application.DoEvents();
+                        h1 = this._wbSat.Document.GetElementById("datepicker");
+                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
+                        {
+                            break;
+                        }
+
+                    }
+
+                    classElements1 = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
+                    if (classElements1 != null)
+                    {
+                        classElements1.First().InvokeMember("click");
+                    }
+
+                    while (true)
+                    {
+
+                        Application.DoEvents();
+                        h1 = this._wbSat.Document.GetElementById("datepicker");
+                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
                         {
                             break;
                         }
@@ -608,14 +655,11 @@ namespace DescargaMasiva
                     {
                         Application.DoEvents();
                         HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if (bt != null)
+                        if ((bt == null || bt.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
                         {
-                            if (bt.Style == "display: none;" && iterations > 100000)
-                            {
-                                break;
-                            }
-                            iterations++;
+                            break;
                         }
+                        iterations++;
                     }
 
                     this.ProcessResult();
@@ -679,7 +723,7 @@ namespace DescargaMasiva
 
                         Application.DoEvents();
                         h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Contains("visibility: visible"))
+                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
                         {
                             break;
                         }
@@ -698,7 +742,7 @@ namespace DescargaMasiva
 
                         Application.DoEvents();
                         h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Contains("visibility: visible") == false)
+                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
                         {
                             break;
                         }
@@ -727,7 +771,7 @@ namespace DescargaMasiva
 
                         Application.DoEvents();
                         h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Contains("visibility: visible"))
+                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
                         {
                             break;
                         }
@@ -746,7 +790,7 @@ namespace DescargaMasiva
 
                         Application.DoEvents();
                         h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Contains("visibility: visible") == false)
+                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
                         {
                             break;
                         }
@@ -765,14 +809,11 @@ namespace DescargaMasiva
                     {
                         Application.DoEvents();
                         HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if (bt != null)
+                        if ((bt == null || bt.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
                         {
-                            if (bt.Style == "display: none;" && iterations > 100000)
-                            {
-                                break;
-                            }
-                            iterations++;
+                            break;
                         }
+                        iterations++;
                     }
 
                     if (this._wbSat.Document.GetElementById("ctl00_MainContent_PnlLimiteRegistros") != null)

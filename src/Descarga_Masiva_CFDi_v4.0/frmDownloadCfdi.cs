@@ -64,6 +64,13 @@ namespace DescargaMasiva
                     return;
                 }
 
+                if (!rbtDay.Checked && (MesIni_txt.SelectedItem == null || MesFin_txt.SelectedItem == null))
+                {
+                    MesIni_txt.Focus();
+                    Message("Debe de seleccionar el mes inicial y final.");
+                    return;
+                }
+
                 if (txtPassword.Text.Trim() != "")
                 {
                     Authenticate();
@@ -90,7 +97,7 @@ namespace DescargaMasiva
             try
             {
                 // SAT Login password url SAT 3.0 
-                string url = String.Format("https://cfdiau.sat.gob.mx/nidp/app/login?id=SATUPCFDiCon&sid=0&option=credential&sid=0&Ecom_User_ID={0}&Ecom_Password={1}", cmbAccount.Text.Trim().ToUpper(), txtPassword.Text.Trim());
+                string url = String.Format("https://cfdiau.sat.gob.mx/nidp/app/login?id=SATUPCFDiCon&sid=0&option=credential&sid=0&Ecom_User_ID={0}&Ecom_Password={1}", Uri.EscapeDataString(cmbAccount.Text.Trim().ToUpper()), Uri.EscapeDataString(txtPassword.Text.Trim()));
                 Uri siteUri = new Uri(url);
 
                 Message(String.Format("Iniciando sesion del usuario {0}.", cmbAccount.Text.Trim().ToUpper()));
@@ -386,11 +393,8 @@ namespace DescargaMasiva
 
                         // Esperar fin de operaion ajax
                         HtmlElement updateProgress = _wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if (updateProgress != null)
-                        {
-                            if (updateProgress.Style == "display: none;" || wChangedProgressTimeOut > 100000) break;
-                            wChangedProgressTimeOut++;
-                        }
+                        if (updateProgress == null || updateProgress.Style == "display: none;" || wChangedProgressTimeOut > 100000) break;
+                        wChangedProgressTimeOut++;
                     }
 
                     ProcessResult();
@@ -441,11 +445,8 @@ namespace DescargaMasiva
 
                         // Esperar fin de operaion ajax
                         HtmlElement updateProgress = _wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if (updateProgress != null)
-                        {
-                            if (updateProgress.Style == "display: none;" || wChangedProgressTimeOut > 100000) break;
-                            wChangedProgressTimeOut++;
-                        }
+                        if (updateProgress == null || updateProgress.Style == "display: none;" || wChangedProgressTimeOut > 100000) break;
+                        wChangedProgressTimeOut++;
                     }
 
                     if (_wbSat.Document.GetElementById("ctl00_MainContent_PnlLimiteRegistros") != null)
@@ -493,7 +494,7 @@ namespace DescargaMasiva
                         Application.DoEvents();
 
                         HtmlElement popupDateStartCalendar = _wbSat.Document.GetElementById("datepicker");
-                        if (popupDateStartCalendar != null && popupDateStartCalendar.Style.Contains("visibility: visible")) break;
+                        if (popupDateStartCalendar != null && popupDateStartCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
 
                     IEnumerable<HtmlElement> htmlElementsDayStart = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
@@ -505,7 +506,32 @@ namespace DescargaMasiva
                         Application.DoEvents();
 
                         HtmlElement popupDateStartCalendar = _wbSat.Document.GetElementById("datepicker");
-                        if (popupDateStartCalendar != null && !popupDateStartCalendar.Style.Contains("visibility: visible")) break;
+                        if (popupDateStartCalendar != null && !popupDateStartCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
+                    }
+
+                    HtmlElement txtDateEnd = _wbSat.Document.GetElementById("ctl00_MainContent_CldFechaFinal2_Calendario_text");
+                    if (txtDateEnd != null) txtDateEnd.SetAttribute("value", startDate.ToString("dd/MM/yyyy"));
+                    HtmlElement btnEndDate = _wbSat.Document.GetElementById("ctl00_MainContent_CldFechaFinal2_BtnFecha2");
+                    if (btnEndDate != null) btnEndDate.InvokeMember("click");
+
+                    while (true)
+                    {
+                        Application.DoEvents();
+
+                        HtmlElement popupDateEndCalendar = _wbSat.Document.GetElementById("datepicker");
+                        if (popupDateEndCalendar != null && popupDateEndCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
+                    }
+
+                    htmlElementsDayStart = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
+                    if (htmlElementsDayStart != null)
+                        htmlElementsDayStart.First().InvokeMember("click");
+
+                    while (true)
+                    {
+                        Application.DoEvents();
+
+                        HtmlElement popupDateEndCalendar = _wbSat.Document.GetElementById("datepicker");
+                        if (popupDateEndCalendar != null && !popupDateEndCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
 
                     HtmlElement btnQuery = _wbSat.Document.GetElementById("ctl00_MainContent_BtnBusqueda");
@@ -518,11 +544,8 @@ namespace DescargaMasiva
 
                         // Esperar fin de operaion ajax
                         HtmlElement updateProgress = _wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if (updateProgress != null)
-                        {
-                            if (updateProgress.Style == "display: none;" || wChangedProgressTimeOut > 100000) break;
-                            wChangedProgressTimeOut++;
-                        }
+                        if (updateProgress == null || updateProgress.Style == "display: none;" || wChangedProgressTimeOut > 100000) break;
+                        wChangedProgressTimeOut++;
                     }
 
                     ProcessResult();
@@ -568,7 +591,7 @@ namespace DescargaMasiva
                         Application.DoEvents();
                         
                         HtmlElement popupDateStartCalendar = _wbSat.Document.GetElementById("datepicker");
-                        if (popupDateStartCalendar != null && popupDateStartCalendar.Style.Contains("visibility: visible")) break;
+                        if (popupDateStartCalendar != null && popupDateStartCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
 
                     IEnumerable<HtmlElement> htmlElementsDayStart = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
@@ -580,7 +603,7 @@ namespace DescargaMasiva
                         Application.DoEvents();
 
                         HtmlElement popupDateStartCalendar = _wbSat.Document.GetElementById("datepicker");
-                        if (popupDateStartCalendar != null && !popupDateStartCalendar.Style.Contains("visibility: visible")) break;
+                        if (popupDateStartCalendar != null && !popupDateStartCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
                     
                     HtmlElement txtDateEnd = _wbSat.Document.GetElementById("ctl00_MainContent_CldFechaFinal2_Calendario_text");
@@ -597,7 +620,7 @@ namespace DescargaMasiva
                         Application.DoEvents();
 
                         HtmlElement popupDateEndCalendar = _wbSat.Document.GetElementById("datepicker");
-                        if (popupDateEndCalendar != null && popupDateEndCalendar.Style.Contains("visibility: visible")) break;
+                        if (popupDateEndCalendar != null && popupDateEndCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
 
                     htmlElementsDayStart = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
@@ -609,7 +632,7 @@ namespace DescargaMasiva
                         Application.DoEvents();
 
                         HtmlElement popupDateEndCalendar = _wbSat.Document.GetElementById("datepicker");
-                        if (popupDateEndCalendar != null && !popupDateEndCalendar.Style.Contains("visibility: visible")) break;
+                        if (popupDateEndCalendar != null && !popupDateEndCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
 
                     HtmlElement btnQuery = _wbSat.Document.GetElementById("ctl00_MainContent_BtnBusqueda");
@@ -622,11 +645,8 @@ namespace DescargaMasiva
 
                         // Esperar fin de operación ajax
                         HtmlElement updateProgress = _wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if (updateProgress != null)
-                        {
-                            if (updateProgress.Style == "display: none;" || wChangedProgressTimeOut > 100000) break;
-                            wChangedProgressTimeOut++;
-                        }
+                        if (updateProgress == null || updateProgress.Style == "display: none;" || wChangedProgressTimeOut > 100000) break;
+                        wChangedProgressTimeOut++;
                     }
 
                     if (_wbSat.Document.GetElementById("ctl00_MainContent_PnlLimiteRegistros") != null)

@@ -59,14 +59,12 @@ namespace FormTests
                 Rfc + "/Sended/2025/03/12/XYZ010101AB1_CCC030303CC3_6A1B2C3D-0006-4000-8000-000000000006.xml");
         }
 
-        // Only the start date is set for each day: the portal's final date stays today.
-        public static void SentByDaySearchesFromThatDayToToday()
+        public static void SentByDaySavesOnlyThatDay()
         {
             string folder = NewFolder();
             Run(Open(folder, Ciec), false, Daily(3, 12, 12));
             AssertFiles(folder,
-                Rfc + "/Sended/2025/03/12/XYZ010101AB1_CCC030303CC3_6A1B2C3D-0006-4000-8000-000000000006.xml",
-                Rfc + "/Sended/2025/04/02/XYZ010101AB1_CCC030303CC3_6A1B2C3D-0007-4000-8000-000000000007.xml");
+                Rfc + "/Sended/2025/03/12/XYZ010101AB1_CCC030303CC3_6A1B2C3D-0006-4000-8000-000000000006.xml");
         }
 
         public static void EmptyCiecAsksForItAndDownloadsNothing()
@@ -76,7 +74,12 @@ namespace FormTests
 
         public static void WrongCiecIsReported()
         {
-            AssertWrongCiecIsReported(Open);
+            AssertWrongCiecIsReported(Open, Ciec);
+        }
+
+        public static void MonthlyWithoutMonthsAsksForThem()
+        {
+            AssertMonthsAreAskedFor(Open, Ciec);
         }
 
         public static void SecondDownloadKeepsTheFiles()

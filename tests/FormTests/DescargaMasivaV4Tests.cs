@@ -53,14 +53,12 @@ namespace FormTests
                 Rfc + "/Sended/2025/04/05/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0003-4000-8000-000000000003.xml");
         }
 
-        // Only the start date is set for each day: the portal's final date stays today.
-        public static void SentByDaySearchesFromThatDayToToday()
+        public static void SentByDaySavesOnlyThatDay()
         {
             string folder = NewFolder();
             Run(Open(folder, Ciec), false, Daily(4, 5, 5));
             AssertFiles(folder,
-                Rfc + "/Sended/2025/04/05/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0003-4000-8000-000000000003.xml",
-                Rfc + "/Sended/2025/05/02/AAA010101AAA_CCC030303CC3_6A1B2C3D-0011-4000-8000-000000000011.xml");
+                Rfc + "/Sended/2025/04/05/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0003-4000-8000-000000000003.xml");
         }
 
         public static void EmptyCiecAsksForItAndDownloadsNothing()
@@ -70,7 +68,12 @@ namespace FormTests
 
         public static void WrongCiecIsReported()
         {
-            AssertWrongCiecIsReported(Open);
+            AssertWrongCiecIsReported(Open, Ciec);
+        }
+
+        public static void MonthlyWithoutMonthsAsksForThem()
+        {
+            AssertMonthsAreAskedFor(Open, Ciec);
         }
 
         public static void SecondDownloadKeepsTheFiles()

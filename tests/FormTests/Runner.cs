@@ -106,11 +106,20 @@ namespace FormTests
             AssertFiles(folder);
         }
 
-        public static void AssertWrongCiecIsReported(Func<string, string, Form> open)
+        // The wrong CIEC is the right one with reserved characters after it: the login must not cut it.
+        public static void AssertWrongCiecIsReported(Func<string, string, Form> open, string ciec)
         {
             string folder = NewFolder();
-            string log = Run(open(folder, "incorrecta"), false, Monthly(3, 4));
+            string log = Run(open(folder, ciec + "&2"), false, Monthly(3, 4));
             Assert(log.Contains("Clave CIEC incorrecta, favor de verificar RFC y Clave."), "the wrong CIEC to be reported: " + log);
+            AssertFiles(folder);
+        }
+
+        public static void AssertMonthsAreAskedFor(Func<string, string, Form> open, string ciec)
+        {
+            string folder = NewFolder();
+            string log = Run(open(folder, ciec), true, form => { }, 60);
+            Assert(log.Contains("Debe de seleccionar el mes inicial y final."), "the months to be asked for: " + log);
             AssertFiles(folder);
         }
 
@@ -171,7 +180,7 @@ namespace FormTests
             Find<Button>(form, "btnDownload").PerformClick();
             try
             {
-                PumpUntil(() => log.Text.Contains("Proceso terminado.") || log.Text.Contains("Clave CIEC incorrecta") || log.Text.Contains("Debe de proporcionar"), seconds, "the download to end");
+                PumpUntil(() => log.Text.Contains("Proceso terminado.") || log.Text.Contains("Clave CIEC incorrecta") || log.Text.Contains("Debe de "), seconds, "the download to end");
             }
             catch (TimeoutException e)
             {
