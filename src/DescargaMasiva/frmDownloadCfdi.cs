@@ -333,7 +333,7 @@ namespace DescargaMasiva
                         int indexFin = int.Parse(this.DiaFin_txt.SelectedItem.ToString());
                         int month = int.Parse(this.mes_txt.SelectedItem.ToString());
 
-                        for (int day = indexInicio; day <= indexFin; day++)
+                        for (int day = indexInicio; day <= Math.Min(indexFin, DateTime.DaysInMonth(year, month)); day++)
                         {
 
                             this.Message(string.Format("Procesando documentos emitidos de la fecha  {0}/{1}/{2} ...", day.ToString("00"), month.ToString("00"), year));

@@ -315,7 +315,7 @@ namespace DescargaMasiva
                         int diaF = int.Parse(DiaFin_txt.SelectedItem.ToString());
                         int mesActual = int.Parse(mes_txt.SelectedItem.ToString());
 
-                        for (int i = diaI; i <= diaF; i++)
+                        for (int i = diaI; i <= Math.Min(diaF, DateTime.DaysInMonth(year, mesActual)); i++)
                         {
                             Message(String.Format("Procesando documentos emitidos de la fecha  {0}/{1}/{2} ...", i.ToString("00"), mesActual.ToString("00"), year));
                             GetSendedDocuments(year, mesActual, i);

@@ -53,10 +53,11 @@ namespace FormTests
                 Rfc + "/Sended/2025/04/05/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0003-4000-8000-000000000003.xml");
         }
 
-        public static void SentByDaySavesOnlyThatDay()
+        // April has no day 31: the days end with the month.
+        public static void SentByDaySavesOnlyThoseDays()
         {
             string folder = NewFolder();
-            Run(Open(folder, Ciec), false, Daily(4, 5, 5));
+            Run(Open(folder, Ciec), false, Daily(4, 5, 31));
             AssertFiles(folder,
                 Rfc + "/Sended/2025/04/05/AAA010101AAA_XYZ010101AB1_6A1B2C3D-0003-4000-8000-000000000003.xml");
         }
