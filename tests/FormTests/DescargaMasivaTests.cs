@@ -69,17 +69,18 @@ namespace FormTests
 
         public static void EmptyCiecAsksForItAndDownloadsNothing()
         {
-            AssertEmptyCiecIsAskedFor(Open);
+            AssertStopsWith(Open, " ", Monthly(3, 4), "Debe de proporcionar la contraseña CIEC.");
         }
 
+        // The right CIEC with reserved characters after it: the login must not cut it.
         public static void WrongCiecIsReported()
         {
-            AssertWrongCiecIsReported(Open, Ciec);
+            AssertStopsWith(Open, Ciec + "&2", Monthly(3, 4), "Clave CIEC incorrecta, favor de verificar RFC y Clave.");
         }
 
         public static void MonthlyWithoutMonthsAsksForThem()
         {
-            AssertMonthsAreAskedFor(Open, Ciec);
+            AssertStopsWith(Open, Ciec, form => { }, "Debe de seleccionar el mes inicial y final.");
         }
 
         public static void SecondDownloadKeepsTheFiles()

@@ -98,28 +98,12 @@ namespace FormTests
         }
 
         // Jobs that both forms do alike; open(folder, ciec) gives the form ready to download.
-        public static void AssertEmptyCiecIsAskedFor(Func<string, string, Form> open)
+        // DESCARGAR stops with the message and downloads nothing.
+        public static void AssertStopsWith(Func<string, string, Form> open, string ciec, Action<Form> period, string message)
         {
             string folder = NewFolder();
-            string log = Run(open(folder, " "), true, Monthly(3, 4));
-            Assert(log.Contains("Debe de proporcionar la contraseña CIEC."), "the CIEC to be asked for: " + log);
-            AssertFiles(folder);
-        }
-
-        // The wrong CIEC is the right one with reserved characters after it: the login must not cut it.
-        public static void AssertWrongCiecIsReported(Func<string, string, Form> open, string ciec)
-        {
-            string folder = NewFolder();
-            string log = Run(open(folder, ciec + "&2"), false, Monthly(3, 4));
-            Assert(log.Contains("Clave CIEC incorrecta, favor de verificar RFC y Clave."), "the wrong CIEC to be reported: " + log);
-            AssertFiles(folder);
-        }
-
-        public static void AssertMonthsAreAskedFor(Func<string, string, Form> open, string ciec)
-        {
-            string folder = NewFolder();
-            string log = Run(open(folder, ciec), true, form => { }, 60);
-            Assert(log.Contains("Debe de seleccionar el mes inicial y final."), "the months to be asked for: " + log);
+            string log = Run(open(folder, ciec), true, period, 60);
+            Assert(log.Contains(message), "\"" + message + "\" in the log: " + log);
             AssertFiles(folder);
         }
 
