@@ -377,19 +377,19 @@ namespace DescargaMasiva
                 if (this._wbSat.Document != null)
                 {
 
-                    HtmlElement h = this._wbSat.Document.GetElementById("ctl00_MainContent_RdoFechas");
-                    if (h != null)
+                    HtmlElement btnRadioDateFilter = this._wbSat.Document.GetElementById("ctl00_MainContent_RdoFechas");
+                    if (btnRadioDateFilter != null)
                     {
-                        h.InvokeMember("click");
+                        btnRadioDateFilter.InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        HtmlElement bt = this._wbSat.Document.GetElementById("DdlAnio");
+                        HtmlElement dropDownListYear = this._wbSat.Document.GetElementById("DdlAnio");
 
-                        if (bt != null && bt.GetAttribute("disabled") != "disabled")
+                        if (dropDownListYear != null && dropDownListYear.GetAttribute("disabled") != "disabled")
                         {
                             break;
                         }
@@ -428,8 +428,8 @@ namespace DescargaMasiva
                     while (true)
                     {
                         Application.DoEvents();
-                        HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if ((bt == null || bt.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
+                        HtmlElement updateProgress = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
+                        if ((updateProgress == null || updateProgress.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
                         {
                             break;
                         }
@@ -453,20 +453,20 @@ namespace DescargaMasiva
                 if (this._wbSat.Document != null)
                 {
 
-                    HtmlElement h = this._wbSat.Document.GetElementById("ctl00_MainContent_RdoFechas");
-                    if (h != null)
+                    HtmlElement btnRadioDateFilter = this._wbSat.Document.GetElementById("ctl00_MainContent_RdoFechas");
+                    if (btnRadioDateFilter != null)
                     {
-                        h.InvokeMember("click");
+                        btnRadioDateFilter.InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        HtmlElement bt = this._wbSat.Document.GetElementById("DdlAnio");
+                        HtmlElement dropDownListYear = this._wbSat.Document.GetElementById("DdlAnio");
 
 
-                        if (bt != null && bt.GetAttribute("disabled") != "disabled")
+                        if (dropDownListYear != null && dropDownListYear.GetAttribute("disabled") != "disabled")
                         {
                             break;
                         }
@@ -498,8 +498,8 @@ namespace DescargaMasiva
                     while (true)
                     {
                         Application.DoEvents();
-                        HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if ((bt == null || bt.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
+                        HtmlElement updateProgress = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
+                        if ((updateProgress == null || updateProgress.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
                         {
                             break;
                         }
@@ -530,68 +530,68 @@ namespace DescargaMasiva
                 if (this._wbSat.Document != null)
                 {
 
-                    HtmlElement h = this._wbSat.Document.GetElementById("ctl00_MainContent_RdoFechas");
-                    if (h != null)
+                    HtmlElement btnRadioDateFilter = this._wbSat.Document.GetElementById("ctl00_MainContent_RdoFechas");
+                    if (btnRadioDateFilter != null)
                     {
-                        h.InvokeMember("click");
+                        btnRadioDateFilter.InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_TxtRfcReceptor");
+                        HtmlElement rfcReceptor = this._wbSat.Document.GetElementById("ctl00_MainContent_TxtRfcReceptor");
 
-                        if (bt != null && bt.GetAttribute("disabled") != "disabled")
+                        if (rfcReceptor != null && rfcReceptor.GetAttribute("disabled") != "disabled")
                         {
                             break;
                         }
 
                     }
 
-                    HtmlElement h1;
+                    HtmlElement popupCalendar;
                     DateTime d;
 
                     /*
                      * Fecha Inicial
                      * */
                     d = new DateTime(year, month, day);
-                    HtmlElement CalendarShowFH = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_Calendario_text");
-                    if (CalendarShowFH != null)
+                    HtmlElement CalendarShowFI = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_Calendario_text");
+                    if (CalendarShowFI != null)
                     {
-                        CalendarShowFH.SetAttribute("value", d.ToString("dd/MM/yyyy"));
+                        CalendarShowFI.SetAttribute("value", d.ToString("dd/MM/yyyy"));
                     }
 
-                    HtmlElement CalendarFH = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_BtnFecha2");
-                    if (CalendarFH != null)
+                    HtmlElement CalendarFI = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_BtnFecha2");
+                    if (CalendarFI != null)
                     {
-                        CalendarFH.InvokeMember("click");
+                        CalendarFI.InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
+                        popupCalendar = this._wbSat.Document.GetElementById("datepicker");
+                        if (popupCalendar != null && popupCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
                         {
                             break;
                         }
 
                     }
 
-                    IEnumerable<HtmlElement> classElements1 = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
-                    if (classElements1 != null)
+                    IEnumerable<HtmlElement> highlightedDays = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
+                    if (highlightedDays != null)
                     {
-                        classElements1.First().InvokeMember("click");
+                        highlightedDays.First().InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
+                        popupCalendar = this._wbSat.Document.GetElementById("datepicker");
+                        if (popupCalendar != null && popupCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
                         {
                             break;
                         }
@@ -617,26 +617,26 @@ namespace DescargaMasiva
                     {
 
                         Application.DoEvents();
-                        h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
+                        popupCalendar = this._wbSat.Document.GetElementById("datepicker");
+                        if (popupCalendar != null && popupCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
                         {
                             break;
                         }
 
                     }
 
-                    classElements1 = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
-                    if (classElements1 != null)
+                    highlightedDays = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
+                    if (highlightedDays != null)
                     {
-                        classElements1.First().InvokeMember("click");
+                        highlightedDays.First().InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
+                        popupCalendar = this._wbSat.Document.GetElementById("datepicker");
+                        if (popupCalendar != null && popupCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
                         {
                             break;
                         }
@@ -654,8 +654,8 @@ namespace DescargaMasiva
                     while (true)
                     {
                         Application.DoEvents();
-                        HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if ((bt == null || bt.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
+                        HtmlElement updateProgress = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
+                        if ((updateProgress == null || updateProgress.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
                         {
                             break;
                         }
@@ -681,68 +681,68 @@ namespace DescargaMasiva
                 if (this._wbSat.Document != null)
                 {
 
-                    HtmlElement h = this._wbSat.Document.GetElementById("ctl00_MainContent_RdoFechas");
-                    if (h != null)
+                    HtmlElement btnRadioDateFilter = this._wbSat.Document.GetElementById("ctl00_MainContent_RdoFechas");
+                    if (btnRadioDateFilter != null)
                     {
-                        h.InvokeMember("click");
+                        btnRadioDateFilter.InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_TxtRfcReceptor");
+                        HtmlElement rfcReceptor = this._wbSat.Document.GetElementById("ctl00_MainContent_TxtRfcReceptor");
 
-                        if (bt != null && bt.GetAttribute("disabled") != "disabled")
+                        if (rfcReceptor != null && rfcReceptor.GetAttribute("disabled") != "disabled")
                         {
                             break;
                         }
 
                     }
 
-                    HtmlElement h1;
+                    HtmlElement popupCalendar;
 
                     /*
                      * Fecha Inicial
                      * */
                     DateTime d = new DateTime(year, month, 1);
-                    HtmlElement CalendarShowFH = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_Calendario_text");
-                    if (CalendarShowFH != null)
+                    HtmlElement CalendarShowFI = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_Calendario_text");
+                    if (CalendarShowFI != null)
                     {
-                        CalendarShowFH.SetAttribute("value", d.ToString("dd/MM/yyyy"));
+                        CalendarShowFI.SetAttribute("value", d.ToString("dd/MM/yyyy"));
                     }
 
-                    HtmlElement CalendarFH = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_BtnFecha2");
-                    if (CalendarFH != null)
+                    HtmlElement CalendarFI = this._wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_BtnFecha2");
+                    if (CalendarFI != null)
                     {
-                        CalendarFH.InvokeMember("click");
+                        CalendarFI.InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
+                        popupCalendar = this._wbSat.Document.GetElementById("datepicker");
+                        if (popupCalendar != null && popupCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
                         {
                             break;
                         }
 
                     }
 
-                    IEnumerable<HtmlElement> classElements1 = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
+                    IEnumerable<HtmlElement> highlightedDays = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
 
-                    if (classElements1 != null)
+                    if (highlightedDays != null)
                     {
-                        classElements1.First().InvokeMember("click");
+                        highlightedDays.First().InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
+                        popupCalendar = this._wbSat.Document.GetElementById("datepicker");
+                        if (popupCalendar != null && popupCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
                         {
                             break;
                         }
@@ -770,27 +770,27 @@ namespace DescargaMasiva
                     {
 
                         Application.DoEvents();
-                        h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
+                        popupCalendar = this._wbSat.Document.GetElementById("datepicker");
+                        if (popupCalendar != null && popupCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible"))
                         {
                             break;
                         }
 
                     }
 
-                    classElements1 = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
+                    highlightedDays = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
 
-                    if (classElements1 != null)
+                    if (highlightedDays != null)
                     {
-                        classElements1.First().InvokeMember("click");
+                        highlightedDays.First().InvokeMember("click");
                     }
 
                     while (true)
                     {
 
                         Application.DoEvents();
-                        h1 = this._wbSat.Document.GetElementById("datepicker");
-                        if (h1 != null && h1.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
+                        popupCalendar = this._wbSat.Document.GetElementById("datepicker");
+                        if (popupCalendar != null && popupCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible") == false)
                         {
                             break;
                         }
@@ -808,8 +808,8 @@ namespace DescargaMasiva
                     while (true)
                     {
                         Application.DoEvents();
-                        HtmlElement bt = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
-                        if ((bt == null || bt.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
+                        HtmlElement updateProgress = this._wbSat.Document.GetElementById("ctl00_MainContent_UpdateProgress1");
+                        if ((updateProgress == null || updateProgress.Style.Replace(" ", "").TrimEnd(';').ToLower() == "display:none") && iterations > 100000)
                         {
                             break;
                         }
