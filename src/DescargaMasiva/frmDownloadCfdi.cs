@@ -136,8 +136,7 @@ namespace DescargaMasiva
         private static IEnumerable<HtmlElement> ElementsByClass(HtmlDocument doc, string className)
         {
 
-            IEnumerable<HtmlElement> els = doc.All.Cast<HtmlElement>().Where(e => e.GetAttribute("className") == className);
-            return els;
+            return doc.All.Cast<HtmlElement>().Where(e => e.GetAttribute("className") == className);
 
         }
 
@@ -200,9 +199,9 @@ namespace DescargaMasiva
 
                                 DateTime.TryParse(fields[5], out fechaEmision);
 
-                                string[] path = new string[] { this.lblDownloadPath.Text, this.cmbAccount.Text.ToString(), rbtReceived.Checked ? "Received" : "Sended", fechaEmision.Year.ToString("0000"), fechaEmision.Month.ToString("00"), fechaEmision.Day.ToString("00") };
+                                string[] path = new string[] { this.lblDownloadPath.Text, this.cmbAccount.Text, rbtReceived.Checked ? "Received" : "Sended", fechaEmision.Year.ToString("0000"), fechaEmision.Month.ToString("00"), fechaEmision.Day.ToString("00") };
                                 string downloadPath = Path.Combine(path);
-                                if (!Directory.Exists(downloadPath)) { Directory.CreateDirectory(downloadPath); };
+                                if (!Directory.Exists(downloadPath)) { Directory.CreateDirectory(downloadPath); }
                                 string fileName = Path.Combine(downloadPath, string.Format("{0}_{1}_{2}.xml", fields[1], fields[3], fields[0]));
 
                                 this.DownloadFile(address, fileName);
@@ -210,10 +209,10 @@ namespace DescargaMasiva
                                 if (this._supplierStructure && rbtReceived.Checked)
                                 {
                                     // Generar un subdirectorio con el RFC del emisor;
-                                    string[] pathSupplier = new string[] { this.lblDownloadPath.Text, this.cmbAccount.Text.ToString(), rbtReceived.Checked ? "Received" : "Sended", fields[1], fechaEmision.Year.ToString("0000"), fechaEmision.Month.ToString("00"), fechaEmision.Day.ToString("00") };
+                                    string[] pathSupplier = new string[] { this.lblDownloadPath.Text, this.cmbAccount.Text, rbtReceived.Checked ? "Received" : "Sended", fields[1], fechaEmision.Year.ToString("0000"), fechaEmision.Month.ToString("00"), fechaEmision.Day.ToString("00") };
                                     string downloadPathSupplier = Path.Combine(pathSupplier);
 
-                                    if (!Directory.Exists(downloadPathSupplier)) { Directory.CreateDirectory(downloadPathSupplier); };
+                                    if (!Directory.Exists(downloadPathSupplier)) { Directory.CreateDirectory(downloadPathSupplier); }
 
                                     string fileNameSupplier = Path.Combine(downloadPathSupplier, string.Format("{0}_{1}_{2}.xml", fields[1], fields[3], fields[0]));
 
@@ -269,7 +268,6 @@ namespace DescargaMasiva
                 else
                     if (this._wbSat.Url == new Uri("https://cfdiau.sat.gob.mx/nidp/wsfed/ep?id=SATUPCFDiCon&sid=1&option=credential&sid=1")) //Se autenticó
                 {
-                    string x = this.txtCaptcha.Text.Trim();
                     this.webBrowser1.Refresh();
                 }
 
@@ -345,7 +343,7 @@ namespace DescargaMasiva
                 }
                 while (true)
                 {
-                    System.Windows.Forms.Application.DoEvents();
+                    Application.DoEvents();
                     if (!this._wbSat.IsBusy) break;
                 }
                 this._currentUrl = this._wbSat.Url.ToString();
@@ -580,7 +578,7 @@ namespace DescargaMasiva
 
                     }
 
-                    IEnumerable<HtmlElement> highlightedDays = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
+                    IEnumerable<HtmlElement> highlightedDays = ElementsByClass(this._wbSat.Document, "dpDayHighlightTD");
                     if (highlightedDays != null)
                     {
                         highlightedDays.First().InvokeMember("click");
@@ -625,7 +623,7 @@ namespace DescargaMasiva
 
                     }
 
-                    highlightedDays = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
+                    highlightedDays = ElementsByClass(this._wbSat.Document, "dpDayHighlightTD");
                     if (highlightedDays != null)
                     {
                         highlightedDays.First().InvokeMember("click");
@@ -730,7 +728,7 @@ namespace DescargaMasiva
 
                     }
 
-                    IEnumerable<HtmlElement> highlightedDays = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
+                    IEnumerable<HtmlElement> highlightedDays = ElementsByClass(this._wbSat.Document, "dpDayHighlightTD");
 
                     if (highlightedDays != null)
                     {
@@ -778,7 +776,7 @@ namespace DescargaMasiva
 
                     }
 
-                    highlightedDays = ElementsByClass(this._wbSat.Document, ("dpDayHighlightTD"));
+                    highlightedDays = ElementsByClass(this._wbSat.Document, "dpDayHighlightTD");
 
                     if (highlightedDays != null)
                     {
