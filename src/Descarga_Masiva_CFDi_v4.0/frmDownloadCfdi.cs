@@ -134,8 +134,7 @@ namespace DescargaMasiva
 
         static IEnumerable<HtmlElement> ElementsByClass(HtmlDocument doc, string className)
         {
-            var elements = doc.All.Cast<HtmlElement>().Where(e => e.GetAttribute("className") == className);
-            return elements;
+            return doc.All.Cast<HtmlElement>().Where(e => e.GetAttribute("className") == className);
         }
 
         private void Message(string message)
@@ -186,13 +185,12 @@ namespace DescargaMasiva
                                 var notEmptySpans = spans.Where(span => span.InnerText != "");
                                 var aggregatedSpansContent = notEmptySpans.Aggregate("", (current, span) => current + (span.InnerText + "|"));
 
-                                char[] delimiters = new char[] { '|' };
-                                string[] values = aggregatedSpansContent.Split(delimiters);
+                                string[] values = aggregatedSpansContent.Split('|');
 
                                 DateTime dt;
                                 DateTime.TryParse(values[5], out dt);
 
-                                string[] pathDirs = new[] { lblDownloadPath.Text, cmbAccount.Text.ToString(), rbtReceived.Checked ? "Received" : "Sended", dt.Year.ToString("0000"), dt.Month.ToString("00"), dt.Day.ToString("00") };
+                                string[] pathDirs = new[] { lblDownloadPath.Text, cmbAccount.Text, rbtReceived.Checked ? "Received" : "Sended", dt.Year.ToString("0000"), dt.Month.ToString("00"), dt.Day.ToString("00") };
 
                                 string dirs = Path.Combine(pathDirs);
                                 if (!Directory.Exists(dirs))
@@ -207,7 +205,7 @@ namespace DescargaMasiva
                                 // Carpeta files por proveedor
                                 if (_supplierStructure && rbtReceived.Checked)
                                 {
-                                    string[] pathDirSupplier = new[] { lblDownloadPath.Text, cmbAccount.Text.ToString(), rbtReceived.Checked ? "Received" : "Sended", values[1], dt.Year.ToString("0000"), dt.Month.ToString("00"), dt.Day.ToString("00") };
+                                    string[] pathDirSupplier = new[] { lblDownloadPath.Text, cmbAccount.Text, rbtReceived.Checked ? "Received" : "Sended", values[1], dt.Year.ToString("0000"), dt.Month.ToString("00"), dt.Day.ToString("00") };
                                     string dirSupplier = Path.Combine(pathDirSupplier);
                                     if (!Directory.Exists(dirSupplier))
                                     {
