@@ -484,8 +484,8 @@ namespace DescargaMasiva
                     DateTime startDate = new DateTime(year, month, day);
                     HtmlElement txtDateStart = _wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_Calendario_text");
                     if (txtDateStart != null) txtDateStart.SetAttribute("value", startDate.ToString("dd/MM/yyyy"));
-                    HtmlElement btnStarDate = _wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_BtnFecha2");
-                    if (btnStarDate != null) btnStarDate.InvokeMember("click");
+                    HtmlElement btnStartDate = _wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_BtnFecha2");
+                    if (btnStartDate != null) btnStartDate.InvokeMember("click");
 
                     while (true)
                     {
@@ -495,9 +495,9 @@ namespace DescargaMasiva
                         if (popupDateStartCalendar != null && popupDateStartCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
 
-                    IEnumerable<HtmlElement> htmlElementsDayStart = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
-                    if (htmlElementsDayStart != null)
-                        htmlElementsDayStart.First().InvokeMember("click");
+                    IEnumerable<HtmlElement> highlightedDays = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
+                    if (highlightedDays != null)
+                        highlightedDays.First().InvokeMember("click");
 
                     while (true)
                     {
@@ -520,9 +520,9 @@ namespace DescargaMasiva
                         if (popupDateEndCalendar != null && popupDateEndCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
 
-                    htmlElementsDayStart = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
-                    if (htmlElementsDayStart != null)
-                        htmlElementsDayStart.First().InvokeMember("click");
+                    highlightedDays = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
+                    if (highlightedDays != null)
+                        highlightedDays.First().InvokeMember("click");
 
                     while (true)
                     {
@@ -581,8 +581,8 @@ namespace DescargaMasiva
                         txtDateStart.SetAttribute("value", startDate.ToString("dd/MM/yyyy"));
                     }
 
-                    HtmlElement btnStarDate = _wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_BtnFecha2");
-                    if (btnStarDate != null) btnStarDate.InvokeMember("click");
+                    HtmlElement btnStartDate = _wbSat.Document.GetElementById("ctl00_MainContent_CldFechaInicial2_BtnFecha2");
+                    if (btnStartDate != null) btnStartDate.InvokeMember("click");
 
                     while (true)
                     {
@@ -592,9 +592,9 @@ namespace DescargaMasiva
                         if (popupDateStartCalendar != null && popupDateStartCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
 
-                    IEnumerable<HtmlElement> htmlElementsDayStart = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
-                    if (htmlElementsDayStart != null)
-                        htmlElementsDayStart.First().InvokeMember("click");
+                    IEnumerable<HtmlElement> highlightedDays = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
+                    if (highlightedDays != null)
+                        highlightedDays.First().InvokeMember("click");
 
                     while (true)
                     {
@@ -621,9 +621,9 @@ namespace DescargaMasiva
                         if (popupDateEndCalendar != null && popupDateEndCalendar.Style.Replace(" ", "").ToLower().Contains("visibility:visible")) break;
                     }
 
-                    htmlElementsDayStart = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
-                    if (htmlElementsDayStart != null)
-                        htmlElementsDayStart.First().InvokeMember("click");
+                    highlightedDays = ElementsByClass(_wbSat.Document, "dpDayHighlightTD");
+                    if (highlightedDays != null)
+                        highlightedDays.First().InvokeMember("click");
 
                     while (true)
                     {
