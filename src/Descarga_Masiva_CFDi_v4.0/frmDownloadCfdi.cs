@@ -212,9 +212,9 @@ namespace DescargaMasiva
                                         Directory.CreateDirectory(dirSupplier);
                                     }
 
-                                    string file2 = Path.Combine(dirSupplier, string.Format("{0}_{1}_{2}.xml", values[1], values[3], values[0]));
+                                    string fileSupplier = Path.Combine(dirSupplier, string.Format("{0}_{1}_{2}.xml", values[1], values[3], values[0]));
 
-                                    DownloadFile(url, file2);
+                                    DownloadFile(url, fileSupplier);
                                 }
                             }
                         }
